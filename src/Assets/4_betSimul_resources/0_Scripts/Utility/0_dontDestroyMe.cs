@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class dontDestroyMe : MonoBehaviour 
+{
+	void Awake()
+	{
+		DontDestroyOnLoad (gameObject);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class versionObj : MonoBehaviour 
+{
+	public	GameObject[]		available_simulations;
+}

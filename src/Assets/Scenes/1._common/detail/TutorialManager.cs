@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TutorialManager : MonoBehaviour {
+
+
+	void onClick_tutorial_btn(GameObject btnObj){
+		DestroyImmediate(btnObj);
+		Resources.UnloadUnusedAssets();
+	}
+
+}
