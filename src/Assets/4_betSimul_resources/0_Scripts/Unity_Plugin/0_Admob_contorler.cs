@@ -109,7 +109,7 @@ public class Android_Admob_controler : MonoBehaviour
 		int		rand_rat = Random.Range (0, 101);
 		
 		ss_user	user = gameObject.GetComponent<ss_user> ();
-		if (user.mode == ss_user.MODE.NORMAL_MODE) {
+		if (user.mode == ss_user.MODE.TOTAL_SIMULATION_MODE) {
 			if (rand_rat < 30) {  // 그 중 30%만 eltator 것이 보여진다.
 				if (is_banner) {
 						print ("****eltator banner");

@@ -49,7 +49,7 @@ public class Version_checker : MonoBehaviour
 		print (is_target_sim);
 
 		if (is_target_sim == true) {
-			if(target_sim.mode == Simulation_Manager.MODE.NORMAL_MODE) 
+			if(target_sim.mode == Simulation_Manager.MODE.NORMAL) 
 			{
 				next_sceneName	= "2_ss_group";
 			}
