@@ -15,10 +15,10 @@ public class Album : Session
 		return t;
 	}
 
-	static string File(int width, int height)
+	static string PictureFile(int width, int height)
 	{
 		string path = Path.Combine(Application.persistentDataPath, "picked" + width + "x" + height + ".png");
-		System.IO.File.WriteAllBytes(path, Gradient(width, height).EncodeToPNG());
+		File.WriteAllBytes(path, Gradient(width, height).EncodeToPNG());
 		return path;
 	}
 
@@ -44,7 +44,7 @@ public class Album : Session
 	static Texture2D Saved(string name)
 	{
 		var t = new Texture2D(2, 2);
-		t.LoadImage(System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, name + ".a")));
+		t.LoadImage(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, name + ".a")));
 		return t;
 	}
 
@@ -58,7 +58,7 @@ public class Album : Session
 		Assert.DoesNotContain("tutorial", player.Line("click tutorial"));
 		for (int i = 1; i <= 3; i++)
 		{
-			Add(player, "album" + i, "text", File(400, 100));
+			Add(player, "album" + i, "text", PictureFile(400, 100));
 			Assert.Equal(i, Lines(player.Line("key escape"), "MAIN_").Length);
 		}
 		screen = Player.Screen();
@@ -66,7 +66,7 @@ public class Album : Session
 		Assert.DoesNotContain("noPhoto", screen);
 		Assert.Equal(new[] { (0f, 262.3f), (157.5f, 262.3f), (-157.5f, 104f) }, Enumerable.Range(0, 3).Select(i => GameObject.Find("MAIN_" + i).transform.localPosition).Select(p => (p.x, (float)System.Math.Round(p.y, 1))));
 		player.Line("click MAIN_2");
-		Assert.Equal(new[] { "MAIN_0 <button>: [100x100]", "MAIN_1 <button>: [62x62]" }, Lines(Add(player, "entry2", "text", File(100, 300)), "MAIN_"));
+		Assert.Equal(new[] { "MAIN_0 <button>: [100x100]", "MAIN_1 <button>: [62x62]" }, Lines(Add(player, "entry2", "text", PictureFile(100, 300)), "MAIN_"));
 		Assert.Equal(3, Lines(player.Line("key escape"), "MAIN_").Length);
 
 		player = Open();
@@ -85,7 +85,7 @@ public class Album : Session
 		Assert.Empty(Data());
 		Assert.StartsWith("== 1_main", player.Line("click btn_cancel"));
 
-		string screen = player.Line("click btn_add; type input_title Paris; type input_content The Eiffel tower; click btn_album; pick " + File(400, 100) + "; click btn_rotate");
+		string screen = player.Line("click btn_add; type input_title Paris; type input_content The Eiffel tower; click btn_album; pick " + PictureFile(400, 100) + "; click btn_rotate");
 		Assert.Contains("photo: [161x100, turned 270]", screen);
 		Assert.Equal(270, PlayerPrefs.GetInt("face_rotation"));
 		Assert.Equal("MAIN_0 <button>: [100x100]", Lines(player.Line("click btn_ok"), "MAIN_").Single());
@@ -94,7 +94,7 @@ public class Album : Session
 		Assert.Equal((161, 100), (Saved(entry[2]).width, Saved(entry[2]).height));
 		Assert.Equal((100, 100), (Saved(entry[3]).width, Saved(entry[3]).height));
 
-		Add(player, "Louvre", "Museum", File(200, 124));
+		Add(player, "Louvre", "Museum", PictureFile(200, 124));
 		Assert.Equal(new[] { "Paris", "Louvre" }, Data().Single().Select(e => e[0]));
 	}
 
@@ -102,7 +102,7 @@ public class Album : Session
 	public void Viewing_an_entry_shows_its_title_text_and_picture_and_goes_back_by_button_or_escape()
 	{
 		Player player = Open();
-		Add(player, "Paris", "The Eiffel tower", File(400, 100));
+		Add(player, "Paris", "The Eiffel tower", PictureFile(400, 100));
 		Assert.Contains("page: Paris | [161x100] | The Eiffel tower", player.Line("click MAIN_0"));
 		Assert.Single(Lines(player.Line("click btn_back"), "MAIN_0"));
 		player.Line("click MAIN_0");
@@ -113,7 +113,7 @@ public class Album : Session
 	public void Modifying_an_entry_fills_in_its_fields_and_ok_replaces_it()
 	{
 		Player player = Open();
-		Add(player, "Paris", "The Eiffel tower", File(400, 100));
+		Add(player, "Paris", "The Eiffel tower", PictureFile(400, 100));
 		string[] before = Data()[0][0];
 		player.Line("click MAIN_0");
 		string screen = player.Line("click btn_modify");
@@ -128,8 +128,8 @@ public class Album : Session
 	public void Holding_an_album_or_an_entry_offers_to_delete_it_and_yes_removes_it()
 	{
 		Player player = Open();
-		Add(player, "Paris", "text", File(400, 100));
-		Add(player, "Lyon", "text", File(400, 100));
+		Add(player, "Paris", "text", PictureFile(400, 100));
+		Add(player, "Lyon", "text", PictureFile(400, 100));
 		Assert.DoesNotContain("popup_delete", player.Line("hold MAIN_1 0.5"));
 		Assert.Contains("popup_delete(Clone): Delete it?", player.Line("hold MAIN_1 1.5"));
 		Assert.DoesNotContain("popup_delete", player.Line("click btn_no"));
@@ -147,9 +147,9 @@ public class Album : Session
 	public void The_slide_show_slides_the_open_albums_pictures_in_turn_and_x_closes_it()
 	{
 		Player player = Open();
-		Add(player, "Paris", "text", File(400, 100));
-		Assert.DoesNotContain("btn_slideShow", Add(player, "Lyon", "text", File(100, 300)));
-		Assert.Contains("btn_slideShow <button>: Slide show", Add(player, "Nice", "text", File(200, 124)));
+		Add(player, "Paris", "text", PictureFile(400, 100));
+		Assert.DoesNotContain("btn_slideShow", Add(player, "Lyon", "text", PictureFile(100, 300)));
+		Assert.Contains("btn_slideShow <button>: Slide show", Add(player, "Nice", "text", PictureFile(200, 124)));
 		GameObject.Find("btn_slideShow").SendMessage("OnClick");
 		Host.Run(1);
 		string[] shown = new[] { 0, 1, 2, 3 }.Select(i =>
@@ -188,7 +188,7 @@ public class Album : Session
 		Directory.CreateDirectory("/mnt/sdcard");
 		storage.save_img_to_memory(bytes, "torrotia_test.a", true);
 		Assert.Equal(bytes, storage.load_memory_to_img("torrotia_test.a", true));
-		System.IO.File.Delete("/mnt/sdcard/torrotia_test.a");
+		File.Delete("/mnt/sdcard/torrotia_test.a");
 
 		var convertor = new IMGPRO_texture2D_convertor();
 		Texture2D picture = Gradient(5, 3);
