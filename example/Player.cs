@@ -10,8 +10,12 @@ using UnityEngine;
 // and prints the screen (one line per active object with the texts and pictures that it and its leaves hold).
 public class Player
 {
-	public Player(string scene)
+	// The screen is the phone's, WIDTHxHEIGHT; the scripts were designed for 480x854.
+	public Player(string scene, string screen = "480x854")
 	{
+		string[] size = screen.Split('x');
+		UnityEngine.Screen.width = int.Parse(size[0]);
+		UnityEngine.Screen.height = int.Parse(size[1]);
 		Host.Reset();
 		Scenes.Register();
 		Host.Build(Scenes.Prefabs);
@@ -37,7 +41,7 @@ public class Player
 		string[] words = command.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		string rest = words.Length > 1 ? words[1].Trim() : "";
-		string name = rest.Split(' ')[0];
+		string name = words[0] == "inspect" ? rest : rest.Split(' ')[0];
 		string after = rest.Substring(name.Length).Trim();
 		GameObject target = GameObject.Find(name);
 		if (new[] { "click", "type", "hold", "inspect" }.Contains(words[0]) && target == null)

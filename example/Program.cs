@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Starts the app at the scene named on the command line, then plays the lines typed on standard input.
+// Starts the app at the scene named on the command line, on the screen WIDTHxHEIGHT if one follows, then plays the lines typed on standard input.
 public static class Program
 {
 	public static int Main(string[] args)
@@ -13,7 +13,7 @@ public static class Program
 			Console.Error.WriteLine("unknown scene " + scene + "; the scenes: " + string.Join(", ", Host.scenes.Keys));
 			return 1;
 		}
-		var player = new Player(scene);
+		var player = new Player(scene, args.Length > 1 ? args[1] : "480x854");
 		Console.Write(player.Line(""));
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) Console.Write(player.Line(line));

@@ -192,6 +192,7 @@ public static class Scenes
 		scroll.tag = "UIPanel_scroll";
 		scene.items_parents = Obj("items", scroll);
 		Button("btn_add", scene.items_parents, manager, "onClick_Add", "+", -157.5f, 262.3f);
+		Button("scrollBar", root, root, "Refresh", "", 230, 0);
 		scene.noPhoto_img = Obj("noPhoto", root);
 		Picture("image", scene.noPhoto_img, Blank("no_photo", 256, 256), 0, 0);
 		Label("text", scene.noPhoto_img, "No photo yet: add one with +", 0, -150);

@@ -164,18 +164,14 @@ public class Album : Session
 	}
 
 	[Fact]
-	public void Jstrech_scales_the_ui_root_to_the_screen_and_refresh_fits_the_scroll_panels()
+	public void Jstrech_scales_the_ui_root_to_the_screen_and_the_scroll_bar_fits_the_scroll_panels()
 	{
-		Screen.width = 600;
-		try
-		{
-			Open();
-			Assert.Equal(1.25f, GameObject.Find("UI Root").transform.localScale.x, 4);
-			Jstrech.instance.Refresh();
-			Assert.Equal(0.8f, GameObject.Find("scroll").transform.localScale.x, 4);
-			Assert.Equal(1.25f, GameObject.Find("items").transform.localScale.x, 4);
-		}
-		finally { Screen.width = 480; }
+		var player = new Player("1_main", "600x854");
+		player.Line("");
+		Assert.Contains("scale (1.25, 1, 1)", player.Line("inspect UI Root"));
+		player.Line("click scrollBar");
+		Assert.Equal(0.8f, GameObject.Find("scroll").transform.localScale.x, 4);
+		Assert.Equal(1.25f, GameObject.Find("items").transform.localScale.x, 4);
 	}
 
 	[Fact]
