@@ -13,7 +13,7 @@ public static class Program
 			Console.Error.WriteLine("unknown scene " + scene + "; the scenes: " + string.Join(", ", Host.scenes.Keys));
 			return 1;
 		}
-		var player = new Player(scene, args.Length > 1 ? args[1] : "480x854");
+		var player = args.Length > 1 ? new Player(scene, args[1]) : new Player(scene);
 		Console.Write(player.Line(""));
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null) Console.Write(player.Line(line));
