@@ -29,9 +29,10 @@ public class Album : Session
 		return player;
 	}
 
+	// picture null: an entry without a picture.
 	static string Add(Player player, string title, string text, string picture)
 	{
-		return player.Line("click btn_add; type input_title " + title + "; type input_content " + text + "; click btn_album; pick " + picture + "; click btn_ok");
+		return player.Line("click btn_add; type input_title " + title + "; type input_content " + text + "; " + (picture == null ? "" : "click btn_album; pick " + picture + "; ") + "click btn_ok");
 	}
 
 	// The saved albums, their entries' Base64 strings decoded.
@@ -107,6 +108,8 @@ public class Album : Session
 		Assert.Single(Lines(player.Line("click btn_back"), "MAIN_0"));
 		player.Line("click MAIN_0");
 		Assert.StartsWith("== 1_main", player.Line("key escape"));
+		Add(player, "Lyon", "Old town", null);
+		Assert.Contains("page: Lyon | Old town\n", player.Line("click MAIN_1"));
 	}
 
 	[Fact]
@@ -122,6 +125,15 @@ public class Album : Session
 		Assert.Contains("photo: [161x100]", screen);
 		player.Line("type input_title Paris by night; click btn_ok");
 		Assert.Equal(new[] { "Paris by night", "The Eiffel tower", before[2], before[3] }, Data().Single().Single());
+
+		Add(player, "Lyon", "Old town", null);
+		player.Line("click MAIN_1");
+		screen = player.Line("click btn_modify");
+		Assert.Contains("input_title <input>: Lyon", screen);
+		Assert.Contains("input_content <input>: Old town", screen);
+		Assert.Contains("photo: [no_picture 256x158]", screen);
+		player.Line("type input_content Old town by night; click btn_ok");
+		Assert.Equal(new[] { "Lyon", "Old town by night" }, Data().Single()[1]);
 	}
 
 	[Fact]
@@ -150,17 +162,36 @@ public class Album : Session
 		Add(player, "Paris", "text", PictureFile(400, 100));
 		Assert.DoesNotContain("btn_slideShow", Add(player, "Lyon", "text", PictureFile(100, 300)));
 		Assert.Contains("btn_slideShow <button>: Slide show", Add(player, "Nice", "text", PictureFile(200, 124)));
+		Assert.Equal(new[] { "161x100", "100x62", "200x124", "161x100" }, Shown(player));
+
+		// Entries without a picture are left out: one picture, two, none.
+		player.Line("key escape");
+		Add(player, "Rome", "text", PictureFile(400, 100));
+		Add(player, "Milan", "text", null);
+		Add(player, "Turin", "text", null);
+		Assert.Equal(new[] { "161x100", "161x100", "161x100", "161x100" }, Shown(player));
+		Add(player, "Naples", "text", PictureFile(100, 300));
+		Assert.Equal(new[] { "161x100", "100x62", "161x100", "100x62" }, Shown(player));
+		player.Line("key escape");
+		for (int i = 0; i < 3; i++) Add(player, "Venice" + i, "text", null);
+		Assert.Equal(new[] { "none", "none", "none", "none" }, Shown(player));
+		Assert.DoesNotContain("ERROR", log.ToString());
+	}
+
+	// The pictures that come to the middle, one each 2.5 s; then x closes the slide show.
+	static string[] Shown(Player player)
+	{
 		GameObject.Find("btn_slideShow").SendMessage("OnClick");
 		Host.Run(1);
 		string[] shown = new[] { 0, 1, 2, 3 }.Select(i =>
 		{
-			UITexture tex = new[] { Find<UITexture>("tex1"), Find<UITexture>("tex2") }.Single(t => t.transform.localPosition.x == 0);
+			UITexture tex = new[] { Find<UITexture>("tex1"), Find<UITexture>("tex2") }.SingleOrDefault(t => t.transform.localPosition.x == 0);
 			Host.Run(2.52f);
-			return tex.mainTexture.width + "x" + tex.mainTexture.height;
+			return tex == null ? "none" : tex.mainTexture.width + "x" + tex.mainTexture.height;
 		}).ToArray();
-		Assert.Equal(new[] { "161x100", "100x62", "200x124", "161x100" }, shown);
 		player.Line("click btn_x");
 		Assert.Null(GameObject.Find("slideShow(Clone)"));
+		return shown;
 	}
 
 	[Fact]

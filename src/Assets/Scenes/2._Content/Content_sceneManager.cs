@@ -21,8 +21,10 @@ public class Content_sceneManager : MonoBehaviour {
 		ArrayList item_data = (ArrayList)specificData[item_index];
 		string title = convertingSTR(item_data[0].ToString());
 		string content = convertingSTR(item_data[1].ToString());
-		string target_imgName = convertingSTR(item_data[2].ToString());
-		StartCoroutine(get_texture(textureIMG, target_imgName));
+		if(item_data.Count > 2){ // if thereis img
+			string target_imgName = convertingSTR(item_data[2].ToString());
+			StartCoroutine(get_texture(textureIMG, target_imgName));
+		}
 		labelTitle.text = title;
 		labelContent.text = content;
 		

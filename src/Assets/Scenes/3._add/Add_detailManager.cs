@@ -21,8 +21,10 @@ public class Add_detailManager : MonoBehaviour {
 		ArrayList itemData = (ArrayList)specificData[user.item_index];
 		str_title = Base64Decoding(itemData[0].ToString());
 		str_content = Base64Decoding(itemData[1].ToString());
-		img_name = Base64Decoding(itemData[2].ToString());
-		imgt_name = Base64Decoding(itemData[3].ToString());
+		if(itemData.Count > 2){ // if thereis img
+			img_name = Base64Decoding(itemData[2].ToString());
+			imgt_name = Base64Decoding(itemData[3].ToString());
+		}
 		print(str_title);
 		print(str_content);
 	}

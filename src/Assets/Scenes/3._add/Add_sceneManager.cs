@@ -43,7 +43,9 @@ public class Add_sceneManager : MonoBehaviour {
 			
 			input_title.value = detailFunc.str_title;
 			input_content.value = detailFunc.str_content;
-			StartCoroutine(get_texture(uiTexture,detailFunc.img_name));
+			if(string.IsNullOrEmpty(detailFunc.img_name) == false){
+				StartCoroutine(get_texture(uiTexture,detailFunc.img_name));
+			}
 		}
 		else if(user.is_newAdd_specific == true || user.is_newAdd_items == true){
 			print("torrotia: " + input_title.label.text);
@@ -102,7 +104,7 @@ public class Add_sceneManager : MonoBehaviour {
 			now_itemList.Add(Base64Encoding(new_imgName));
 			now_itemList.Add(Base64Encoding(new_imgtName));
 		}
-		else if(mode == MODE.MODIFY){
+		else if(mode == MODE.MODIFY && string.IsNullOrEmpty(detailFunc.img_name) == false){
 			now_itemList.Add(Base64Encoding(detailFunc.img_name));
 			now_itemList.Add(Base64Encoding(detailFunc.imgt_name));
 		}

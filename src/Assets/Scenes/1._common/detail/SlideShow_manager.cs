@@ -17,16 +17,23 @@ public class SlideShow_manager : MonoBehaviour {
 
 		string[] fileNames = new string[specificArrayList.Count];
 		if(is_test == false){
+			int picture_count = 0;
 			for(int i = 0; i < fileNames.Length; i++){
 				ArrayList itemList = (ArrayList)specificArrayList[i];
-				fileNames[i] = DataControler.Base64Decoding(itemList[2].ToString());
+				if(itemList.Count > 2){ // if thereis img
+					fileNames[picture_count++] = DataControler.Base64Decoding(itemList[2].ToString());
+				}
 			}
+			System.Array.Resize(ref fileNames, picture_count);
+		}
+		if(fileNames.Length == 0){
+			yield break;
 		}
 
 
 		if(is_test == false){
 			yield return StartCoroutine(get_texture(texObj1.GetComponent<UITexture>(),fileNames[0]));
-			yield return StartCoroutine(get_texture(texObj2.GetComponent<UITexture>(),fileNames[1]));
+			yield return StartCoroutine(get_texture(texObj2.GetComponent<UITexture>(),fileNames[1 % fileNames.Length]));
 		}
 
 		LeanTweenJ.Move_local_x(texObj1, 0f, 0.7f, LeanTweenType.easeOutSine);
@@ -35,7 +42,7 @@ public class SlideShow_manager : MonoBehaviour {
 		LeanTweenJ.Move_local_x(texObj2, 0f, 0.7f, LeanTweenType.easeOutSine);
 		yield return new WaitForSeconds(2.5f);
 
-		int fileNAme_index = 2;
+		int fileNAme_index = 2 % fileNames.Length;
 		while(true){
 
 			texObj1.transform.localPosition = new Vector3(-600f, 0f,0f); // reposion
@@ -48,7 +55,7 @@ public class SlideShow_manager : MonoBehaviour {
 			LeanTweenJ.Move_local_x(texObj2, 600f, 0.7f, LeanTweenType.easeInSine);
 			yield return new WaitForSeconds(2.5f);
 			fileNAme_index++;
-			if(fileNAme_index >= specificArrayList.Count){
+			if(fileNAme_index >= fileNames.Length){
 				fileNAme_index = 0;
 			}
 
@@ -63,7 +70,7 @@ public class SlideShow_manager : MonoBehaviour {
 			LeanTweenJ.Move_local_x(texObj2, 0f, 0.7f, LeanTweenType.easeOutSine);
 			yield return new WaitForSeconds(2.5f);
 			fileNAme_index++;
-			if(fileNAme_index >= specificArrayList.Count){
+			if(fileNAme_index >= fileNames.Length){
 				fileNAme_index = 0;
 			}
 
