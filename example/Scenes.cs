@@ -263,8 +263,7 @@ public static class Scenes
 	{
 		var simulation = (GameObject)Object.Instantiate(euro);
 		simulation.name = "SimulationManager";
-		// The manager is kept across the reloads (DontDestroyOnLoad): the scene makes it once.
-		if (GameObject.Find("total_testManager") == null) Obj("total_testManager", null).AddComponent<total_testManager>().winCount = new int[24];
+		Obj("total_testManager", null).AddComponent<total_testManager>().winCount = new int[24];
 	}
 
 	static GameObject Simulation(string name, string title, Simulation_Manager.MODE mode, bool twoMatches, bool random, params string[] teams)

@@ -52,7 +52,7 @@ public class BetSimulator : Session
 			Assert.Equal(rows.Sum(r => int.Parse(r[6])), rows.Sum(r => int.Parse(r[7])));
 			Assert.Equal("1234", string.Concat(rows.Take(4).Select(r => r[0])));
 		}
-		string[] table = Lines(player.Line("click btn_play"), "row");
+		string[] table = Lines(player.Line("click btn_play; click btn_play"), "row");
 		Assert.Equal(16, table.Count(r => r.EndsWith("| qualified")));
 		Assert.All(table.Where(r => r.StartsWith("row1") || r.StartsWith("row2")), r => Assert.EndsWith("| qualified", r));
 		Assert.StartsWith("== 3_ss_tournament", player.Line("click btn_play"));

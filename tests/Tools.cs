@@ -43,5 +43,6 @@ public class Tools : Session
 		string[] teams = Find<Simulation_Manager>("SimulationManager").all_group.SelectMany(g => g.teams).Select(t => t.team_name).ToArray();
 		Assert.All(lines.Where(l => !l.All(char.IsDigit)), l => Assert.Contains(l, teams));
 		Assert.Equal(counts.Length, Find<total_testManager>("total_testManager").winCount.Sum());
+		Assert.Single(Host.All(), g => g.GetComponent<total_testManager>() != null);
 	}
 }

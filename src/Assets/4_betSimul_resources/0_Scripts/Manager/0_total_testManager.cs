@@ -7,8 +7,16 @@ public class total_testManager : MonoBehaviour
 
 	public	Simulation_Manager		simManager;
 
+	static	total_testManager		instance;
+
 	void Awake()
 	{
+		if (instance != null)
+		{
+			DestroyImmediate (gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad (gameObject);
 	}
 

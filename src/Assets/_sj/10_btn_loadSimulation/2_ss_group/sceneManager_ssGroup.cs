@@ -98,7 +98,7 @@ public class sceneManager_ssGroup : MonoBehaviour
 			mode = MODE.READY_TO_NEXT;
 
 			//진출 판별 및 애니메
-			StartCoroutine(detailFuncs.IEnum_show_qualifyingAni());
+			yield return StartCoroutine(detailFuncs.IEnum_show_qualifyingAni());
 		}
 		else if (mode == MODE.READY_TO_NEXT)
 		{
