@@ -55,9 +55,10 @@ public class Player
 			case "type": target.GetComponent<UIInput>().value = after; break;
 			case "key": if (rest == "escape") Input.Press(KeyCode.Escape); break;
 			case "hold":
+				if (!float.TryParse(after, out float held)) { output.Append("hold NAME SECONDS: SECONDS is a number\n"); break; }
 				Input.mousePosition = target.transform.position;
 				Input.mouseDown = true;
-				Host.Run(float.Parse(after));
+				Host.Run(held);
 				Input.mouseUp = true;
 				Host.Frame();
 				break;
@@ -65,7 +66,7 @@ public class Player
 				Directory.CreateDirectory("/mnt/sdcard");
 				File.Copy(rest, "/mnt/sdcard/temp.a", true);
 				break;
-			case "wait": Host.Run(float.Parse(rest)); break;
+			case "wait": if (float.TryParse(rest, out float waited)) Host.Run(waited); else output.Append("wait SECONDS: SECONDS is a number\n"); break;
 			case "show": output.Append(Screen()); break;
 			case "inspect": output.Append(Inspect(target)); break;
 			case "quit": Host.quit = true; break;

@@ -40,6 +40,11 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 		listeners[eventName].Add(handler);
 	}
 
+	public void removeEventListener(string eventName, Action handler)
+	{
+		if (listeners.ContainsKey(eventName)) listeners[eventName].Remove(handler);
+	}
+
 	public void StartInterstitialAd() { Debug.Log("AdMob interstitial started: " + interstitialUnitId); }
 
 	public void LoadInterstitialAd() { Dispatch("on_interstitial_ad_loaded"); }

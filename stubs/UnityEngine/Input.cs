@@ -69,12 +69,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		readonly string className;
 
 		public AndroidJavaClass(string className) { this.className = className; }
 
 		public void CallStatic(string methodName, params object[] args) { Debug.Log("AndroidJavaClass " + className + "." + methodName + " called (no JVM here)"); }
+
+		public void Dispose() { }
 	}
 }

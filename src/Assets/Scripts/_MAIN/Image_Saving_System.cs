@@ -36,14 +36,15 @@ public class Img_Save_System {
 			try{
 				
 				
-				FileStream f=new FileStream("/mnt/sdcard/"+filename,FileMode.Create);
-				BinaryWriter bw = new BinaryWriter(f);
-				for (int i = 0; i < img.Length; i++)
-				{
-					bw.Write(img[i]);
+				using(FileStream f=new FileStream("/mnt/sdcard/"+filename,FileMode.Create)){
+					BinaryWriter bw = new BinaryWriter(f);
+					for (int i = 0; i < img.Length; i++)
+					{
+						bw.Write(img[i]);
+					}
+					bw.Close();
+					f.Close();
 				}
-				bw.Close();
-				f.Close();
 			}
 			catch(Exception e)
 			{

@@ -9,8 +9,9 @@ public class Load_album : MonoBehaviour {
 		
 		try{
 			get_img_Android();
-		}catch(System.Exception){
-			
+		}catch(System.Exception e){
+			print(e);
+			get_pic_manager.GetComponent<Get_Picture_android>().start_find_img = false;
 		}
 		
 	}
@@ -25,7 +26,8 @@ public class Load_album : MonoBehaviour {
 		
 		get_pic_manager.GetComponent<Get_Picture_android>().start_find_img=true;
 		StartCoroutine( get_pic_manager.GetComponent<Get_Picture_android>().Get_img());
-		AndroidJavaClass jc = new AndroidJavaClass("com.torrotia.load_img_project.Load_Img"); 
-		jc.CallStatic("Load_img");
+		using(AndroidJavaClass jc = new AndroidJavaClass("com.torrotia.load_img_project.Load_Img")){
+			jc.CallStatic("Load_img");
+		}
 	}
 }

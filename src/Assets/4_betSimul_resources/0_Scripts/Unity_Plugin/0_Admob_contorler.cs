@@ -72,6 +72,8 @@ public class Android_Admob_controler : MonoBehaviour
 		
 		SA_Singleton<AndroidAdMobController>.instance.SetInterstisialsUnitID(get_admob_id(false));
 	    //adding ineterstial related events
+		SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
+		SA_Singleton<AndroidAdMobController>.instance.removeEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
 		SA_Singleton<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_loaded", OnInterstisialsLoaded);
 		SA_Singleton<AndroidAdMobController>.instance.addEventListener("on_interstitial_ad_opened", OnInterstisialsOpen);
 	    //Calling Start Interstisials Ad
