@@ -29,8 +29,8 @@ public class JRanking {
 				int second = (int)arrayList[i + 1];
 				
 				if(second > first){
-					tempList[i] = (int)second;
-					tempList[i + 1] = (int)first;
+					tempList[i] = second;
+					tempList[i + 1] = first;
 					noSort = false;
 				}
 			}

@@ -40,12 +40,9 @@ public class Get_Picture_android : MonoBehaviour {
 	
 	
 	public void Rotation_obj(float rotation_z, GameObject obj){
-		float xise = obj.transform.rotation.eulerAngles.x;
-		float yise = obj.transform.rotation.eulerAngles.y;
-		float zise = obj.transform.rotation.eulerAngles.z;
+		float x = obj.transform.rotation.eulerAngles.x;
+		float y = obj.transform.rotation.eulerAngles.y;
 		
-		zise = rotation_z;
-		
-		obj.transform.rotation = Quaternion.Euler(xise, yise, zise);
+		obj.transform.rotation = Quaternion.Euler(x, y, rotation_z);
 	}
 }

@@ -26,10 +26,8 @@ public class Rotation_img : MonoBehaviour {
 		
 		float x = transform.rotation.eulerAngles.x;
 		float y =transform.rotation.eulerAngles.y;
-		float z = transform.rotation.eulerAngles.z;
 		
-		z =  rotation_z;
-		face_tex.transform.rotation = Quaternion.Euler(x,y,z); 
+		face_tex.transform.rotation = Quaternion.Euler(x,y,rotation_z); 
 		
 	}
 	
@@ -38,7 +36,7 @@ public class Rotation_img : MonoBehaviour {
 		float y = face_tex.transform.localScale.y;
 		float z = face_tex.transform.localScale.z;
 		
-		Vector3 new_size = new Vector3((float)(y),(float)(x),(float)(z));
+		Vector3 new_size = new Vector3(y,x,z);
 		face_tex.transform.localScale= new_size;
 	}
 	
